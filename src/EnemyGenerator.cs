@@ -36,7 +36,7 @@ public class EnemyGenerator : MonoBehaviour
     {
         while (true)
         {
-            if (GameMenu.Instance.state != GameState.Playing)
+            if (GameMenu.Instance.state != GameMenu.State.Normal)
                 yield return null;
 
             yield return new WaitForSeconds(spawnDelay);

@@ -32,8 +32,11 @@ public class EnemySpawner : MonoBehaviour
 
     public void Spawn()
     {
-
-
+        if (curEnemy < maxEnemy)
+        {
+            Instantiate(enemyPrefab, spawnPoint1.position, spawnPoint1.rotation);
+            curEnemy++;
+        }
     }
 
 }

@@ -25,6 +25,11 @@ public class GoblinMove : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-	
+		// Walks straight at the hero at its own height, turned toward it, as MovePlayer moves the hero.
+		Vector3 target = GameObject.FindGameObjectWithTag("Player").transform.position;
+		target.y = tform.position.y;
+		tform.LookAt(target);
+		anim.SetFloat("speed", Mathf.Clamp01(Vector3.Distance(tform.position, target)));
+		tform.position = Vector3.MoveTowards(tform.position, target, goblinMoveSpeed * Time.deltaTime);
 	}
 }

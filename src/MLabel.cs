@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MLabel : MonoBehaviour
+{
+    public string text;
+}
