@@ -63,19 +63,17 @@ namespace UnityEngine
         {
             foreach (var body in Live<Rigidbody>())
                 body.transform.position += body.velocity * Time.fixedDeltaTime;
-            var colliders = Live<Collider>();
+            var colliders = Live<Collider>().Select(c => (collider: c, body: c.GetComponentInParent<Rigidbody>(), bounds: c.bounds)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Collider a = colliders[i], b = colliders[j];
-                    var bodyA = a.GetComponentInParent<Rigidbody>();
-                    var bodyB = b.GetComponentInParent<Rigidbody>();
-                    if ((bodyA == null && bodyB == null) || bodyA == bodyB || !Overlap(a.bounds, b.bounds))
+                    var (a, b) = (colliders[i], colliders[j]);
+                    if ((a.body == null && b.body == null) || a.body == b.body || !Overlap(a.bounds, b.bounds))
                         continue;
-                    now.Add((a, b));
-                    if (!touching.Contains((a, b)))
-                        Enter(a, b);
+                    now.Add((a.collider, b.collider));
+                    if (!touching.Contains((a.collider, b.collider)))
+                        Enter(a.collider, b.collider);
                 }
             touching.Clear();
             touching.UnionWith(now);
