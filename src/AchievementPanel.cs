@@ -26,6 +26,7 @@ public class AchievementPanel : MonoBehaviour {
       if (!ach.rewardReceived && ach.Unlocked && ach.rewardedGold > 0) {
         rewardButton.gameObject.SetActive(true);
         rewardButton.GetComponentInChildren<Text>().text = "+" + ach.rewardedGold + "G";
+        rewardButton.onClick.RemoveAllListeners();
         rewardButton.onClick.AddListener(
           delegate {
             // The flag is set before the gold is added.

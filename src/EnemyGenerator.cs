@@ -36,10 +36,10 @@ public class EnemyGenerator : MonoBehaviour
     {
         while (true)
         {
-            if (GameMenu.Instance.state != GameMenu.State.Normal)
-                yield return null;
-
             yield return new WaitForSeconds(spawnDelay);
+
+            while (GameMenu.Instance.state != GameMenu.State.Normal)
+                yield return null;
 
             if (generate && enemies.Count < maxEnemiesCount)
             {

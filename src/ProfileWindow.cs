@@ -28,11 +28,9 @@ public class ProfileWindow : MonoBehaviour {
 
       ach.Setup(AchievementsManager.achs[i]);
       achievementPanels.Add(ach);
-      // These fields are set inside the loop, so they keep their old text when there are no
-      // achievements.
-      playerXPField.text = AchievementsManager.CurrentXP + " / " + AchievementsManager.XPToNextLevel;
-      playerLvlField.text = (AchievementsManager.CurrentLvl + 1).ToString();
-      playerGoldField.text = AchievementsManager.CurrentGold + "G";
     }
+    playerXPField.text = AchievementsManager.CurrentXP + " / " + AchievementsManager.XPToNextLevel;
+    playerLvlField.text = (AchievementsManager.CurrentLvl + 1).ToString();
+    playerGoldField.text = AchievementsManager.CurrentGold + "G";
   }
 }

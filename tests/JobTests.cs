@@ -174,6 +174,12 @@ public class JobTests : GameTest
     {
         PlayerPrefs.SetInt("ArmorLevel", 3);
         Load(1, true);
+        Get<CharStat>().TakeDamage(60);
+        Host.PressKey(KeyCode.Escape);
+        Host.Run(9);
+        Assert.Empty(EnemyGenerator.enemies);
+        Click("Video");
+        Click("Continue");
         Host.Run(9);
         Assert.Equal(3, EnemyGenerator.enemies.Count);
         Assert.All(EnemyGenerator.enemies, e => Assert.Equal(1, e.transform.position.y));
@@ -326,6 +332,8 @@ public class JobTests : GameTest
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f), list.GetChild(0).GetComponent<Image>().color);
         Assert.Equal(new Color(1, 0.8f, 0), list.GetChild(6).GetComponent<Image>().color);
         Assert.Equal("300 / 600", Text("PlayerXP"));
+        var panel = list.GetChild(6).GetComponent<AchievementPanel>();
+        panel.Setup(panel.achievement);
         Click("+100G");
         Click("+100G");
         Assert.Equal("100G", Text("PlayerGold"));
