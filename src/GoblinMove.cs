@@ -6,6 +6,7 @@ public class GoblinMove : MonoBehaviour
 	public float goblinMoveSpeed;
 	Animator anim;
 	Transform tform;
+	Transform player;
 
 	void Awake ()
 	{
@@ -19,14 +20,14 @@ public class GoblinMove : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	
+		player = GameObject.FindGameObjectWithTag("Player").transform;
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
 		// Walks straight at the hero at its own height, turned toward it, as MovePlayer moves the hero.
-		Vector3 target = GameObject.FindGameObjectWithTag("Player").transform.position;
+		Vector3 target = player.position;
 		target.y = tform.position.y;
 		tform.LookAt(target);
 		anim.SetFloat("speed", Mathf.Clamp01(Vector3.Distance(tform.position, target)));
