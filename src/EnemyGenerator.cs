@@ -55,7 +55,7 @@ public class EnemyGenerator : MonoBehaviour
                 // One unit above the map height at the truncated x,z cell; rnd.y is discarded.
                 spawnPoint.y = map.GetMaxY((int)spawnPoint.x, (int)spawnPoint.z) + 1;
 
-                GameObject go = (GameObject)Instantiate(enemiesPrefabs[Random.Range(0, enemiesPrefabs.Length)], spawnPoint, Quaternion.identity);
+                GameObject go = Instantiate(enemiesPrefabs[Random.Range(0, enemiesPrefabs.Length)], spawnPoint, Quaternion.identity);
                 enemies.Add(go.GetComponent<AICharacter>());
             }
         }

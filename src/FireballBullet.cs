@@ -33,7 +33,7 @@ public class FireballBullet : MonoBehaviour {
         // alive, and is removed after 2 s.
         GameObject particle = Instantiate(particlePrefab,
                                             transform.position,
-                                            transform.rotation) as GameObject;
+                                            transform.rotation);
         Destroy(particle, 2f);
     }
 }

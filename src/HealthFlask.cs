@@ -25,7 +25,7 @@ public class HealthFlask : MonoBehaviour {
             healthPotionLink.PlusCurrentNumbers();
             GameObject particle = Instantiate(particlePrefab, 
                                         transform.position, 
-                                        transform.rotation)as GameObject;
+                                        transform.rotation);
             Destroy(particle, 2f);
             Destroy(gameObject);  
         }

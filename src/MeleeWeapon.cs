@@ -117,7 +117,7 @@ public class MeleeWeapon : Weapon
 		}
 		
 		Rigidbody bullet;
-		bullet = Instantiate(prefabPlasmagunBullet, transform.position, transform.rotation) as Rigidbody;
+		bullet = Instantiate(prefabPlasmagunBullet, transform.position, transform.rotation);
 		// The bullet moves at 20 units per second along this weapon's forward.
 		bullet.velocity = transform.TransformDirection(Vector3.forward * 20);
 	}

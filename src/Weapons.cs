@@ -89,7 +89,7 @@ public class Weapons : MonoBehaviour
             {
                 AudioSource.PlayClipAtPoint(primarySkillSound, transform.position);
             }
-            GameObject effect = Instantiate(particlePrimaryPrefab, transform.position, transform.rotation) as GameObject;
+            GameObject effect = Instantiate(particlePrimaryPrefab, transform.position, transform.rotation);
             Destroy(effect, 1f);
         }
     }
@@ -114,7 +114,7 @@ public class Weapons : MonoBehaviour
             {
                 AudioSource.PlayClipAtPoint(secondarySkillSound, transform.position);
             }
-            GameObject effect = Instantiate(particleSecondPrefab, transform.position, transform.rotation) as GameObject;
+            GameObject effect = Instantiate(particleSecondPrefab, transform.position, transform.rotation);
             Destroy(effect, 2f);
         }
     }
@@ -126,7 +126,7 @@ public class Weapons : MonoBehaviour
             AudioSource.PlayClipAtPoint(ultimateSkillSound, transform.position);
         }
         Rigidbody EnergyOrbInstance;
-        EnergyOrbInstance = Instantiate(PrefabFireball, transform.position, transform.rotation) as Rigidbody;
+        EnergyOrbInstance = Instantiate(PrefabFireball, transform.position, transform.rotation);
         // Launches at 20 units per second along this object's forward.
         EnergyOrbInstance.velocity = transform.TransformDirection(Vector3.forward * 20);
     }
