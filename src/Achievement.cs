@@ -22,7 +22,7 @@ public class Achievement {
   [XmlIgnore]
   public bool rewardReceived {
     get {
-      return PlayerPrefs.GetInt("AchReward_" + id, 0) == 0 ? false : true;
+      return PlayerPrefs.GetInt("AchReward_" + id, 0) != 0;
     }
 
     set {

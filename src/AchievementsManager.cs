@@ -10,7 +10,7 @@ public class AchievementsManager {
 
   public static event LevelUpHandler OnLevelUp;
 
-  [XmlElementAttribute("Achievements")]
+  [XmlElement("Achievements")]
   public static List<Achievement> achs = new List<Achievement>();
 
   private static string xmlpath = "xml/ach";
