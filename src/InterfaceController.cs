@@ -13,19 +13,14 @@ public class InterfaceController : MonoBehaviour
     public Text textXP;
 
     public Text textAP;
-    float tmpTextAP;
 
     public Text textAHP;
-    float tmpTextAHP;
     
     public Text textAPP;
-    float tmpTextAPP;
     
     public Text textASP;
-    float tmpTextASP;
 
     public Text textLevel;
-    float tmpTextLevel;
     
     CharStat charStatLink;
     Experience experienceLink;
@@ -120,33 +115,28 @@ public class InterfaceController : MonoBehaviour
 
     public void UseTextAP()
     {
-        tmpTextAP = abilitysLink.abilityPoints;
-        textAP.text = "Ability Point: " + tmpTextAP;
+        textAP.text = "Ability Point: " + abilitysLink.abilityPoints;
     }
 
     public void UseTextHPAbility()
     {
-        tmpTextAHP = abilitysLink.HPBonus;
         // Concatenating with an empty string turns the float into text.
-        textAHP.text = "" + tmpTextAHP;
+        textAHP.text = "" + abilitysLink.HPBonus;
     }
 
     public void UseTextPPAbility()
     {
-        tmpTextAPP = abilitysLink.PPBonus;
-        textAPP.text = "" + tmpTextAPP;
+        textAPP.text = "" + abilitysLink.PPBonus;
     }
 
     public void UseTextSPAbility()
     {
-        tmpTextASP = abilitysLink.SPBonus;
-        textASP.text = "" + tmpTextASP;
+        textASP.text = "" + abilitysLink.SPBonus;
     }
 
     public void UseTextLevel()
     {
-        tmpTextLevel = experienceLink.currentLevel;
-        textLevel.text = tmpTextLevel + " Level";
+        textLevel.text = experienceLink.currentLevel + " Level";
     }
 
     public void UseTextHP()
