@@ -125,10 +125,10 @@ public class Weapons : MonoBehaviour
         {
             AudioSource.PlayClipAtPoint(ultimateSkillSound, transform.position);
         }
-        Rigidbody EnergyOrbInstance;
-        EnergyOrbInstance = Instantiate(PrefabFireball, transform.position, transform.rotation);
+        Rigidbody fireballInstance;
+        fireballInstance = Instantiate(PrefabFireball, transform.position, transform.rotation);
         // Launches at 20 units per second along this object's forward.
-        EnergyOrbInstance.velocity = transform.TransformDirection(Vector3.forward * 20);
+        fireballInstance.velocity = transform.TransformDirection(Vector3.forward * 20);
     }
     void OnDrawGizmos()
     {
